@@ -8,19 +8,21 @@ TickerManager manager = Editor.TickerManager();
 Ticker ticker = Editor.Ticker();
 Editor.Push("push");
 Editor.Push("flagged").gameObject.AddComponent<PixelFlag>();
+GameObject[] pixels = Editor.Clones("pixel");
 for (int frame = 0; frame < 60 * 19; frame++) {
-	GameObject[] before = Editor.Clones("pixel");
 	Host.Play(1);
 	// The player's button.
 	if (frame == 0) stroll.Restart();
-	GameObject[] fired = Editor.Clones("pixel").Except(before).ToArray();
+	GameObject[] before = pixels;
+	pixels = Editor.Clones("pixel");
+	GameObject[] fired = pixels.Except(before).ToArray();
 	if (fired.Length > 0)
 		Console.WriteLine($"frame {frame}: nozzles {string.Join(", ", fired.Select(p => Array.FindIndex(manager.nozzles, n => n.transform.position == p.transform.position)))} fired pixels from {string.Join(" ", fired.Select(p => p.transform.position))} at {fired[0].GetComponent<Rigidbody>().velocity}");
 	if (frame == 2)
 		Console.WriteLine($"after 3 frames: cubes at {string.Join(" ", Editor.Clones("cube").Select(c => c.transform.position))}, CubeRigid's velocity {ticker.CubeRigid.velocity}; push fired {Editor.Clones("push shot").Length}, flagged fired {Editor.Clones("flagged shot").Length}");
 }
 ColorComponent[] letters = Editor.Letters();
-Console.WriteLine($"message: {string.Concat(letters.Select(l => l.gameObject.name.Replace("(Clone)", "").Replace("space", " ").Replace("ex", "!")))}");
+Console.WriteLine($"message: {Editor.Spell(letters)}");
 foreach (ColorComponent l in letters)
 	Console.WriteLine($"{l.gameObject.name} {l.GetComponentsInChildren<Renderer>()[0].material.color} from {l.transform.position} at {l.GetComponent<Rigidbody>().velocity}");
 
@@ -44,6 +46,8 @@ public static class Editor {
 	public static GameObject[] Clones(string name) => GameObject.FindObjectsOfType<GameObject>().Where(g => g.name == name + "(Clone)").ToArray();
 
 	public static ColorComponent[] Letters() => GameObject.FindObjectsOfType<ColorComponent>().Where(c => c.gameObject.name.EndsWith("(Clone)")).ToArray();
+
+	public static string Spell(ColorComponent[] letters) => string.Concat(letters.Select(l => l.gameObject.name.Replace("(Clone)", "").Replace("space", " ").Replace("ex", "!")));
 
 	public static Rigidbody Letter(string name) {
 		Rigidbody letter = Body(name);

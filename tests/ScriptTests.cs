@@ -5,7 +5,7 @@ using Xunit;
 public class ScriptTests {
 	public ScriptTests() => Host.Clear();
 
-	static string Spell() => string.Concat(Editor.Letters().Select(c => c.gameObject.name.Replace("(Clone)", "")));
+	static string Spell() => Editor.Spell(Editor.Letters());
 
 	static Color32 Tint(int i) => Editor.Letters()[i].GetComponentsInChildren<Renderer>()[0].material.color;
 
@@ -30,7 +30,7 @@ public class ScriptTests {
 		Host.Play(1);
 		stroll.Restart();
 		Host.Play(60 * 20);
-		Assert.Equal("digitalmediaanddesignisawesomeexcseiscooltooex", Spell());
+		Assert.Equal("digitalmediaanddesignisawesome!cseiscooltoo!", Spell());
 		Assert.Equal(new Color32(0, 255, 0, 255), Tint(7));
 		Assert.Equal(new Color32(255, 0, 0, 255), Tint(43));
 	}
