@@ -19,7 +19,7 @@ public class Push : MonoBehaviour {
 		// Spawns one projectile each frame while set, always at world (0,4,0); shotPos only sets
 		// direction.
 		if (FireCube) {
-			Rigidbody instantiatedProjectile = Instantiate(projectile, new Vector3(0,4, 0), Quaternion.identity) as Rigidbody;
+			Rigidbody instantiatedProjectile = Instantiate(projectile, new Vector3(0,4, 0), Quaternion.identity);
 			instantiatedProjectile.AddForce(shotPos.forward * shotForce);    
 		}
 	}

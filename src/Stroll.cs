@@ -84,7 +84,7 @@ public class Stroll : MonoBehaviour {
 
 	public void SpawnLetter(Color32 c, Rigidbody prefab)
 	{
-		Rigidbody letter = Instantiate(prefab, new Vector3(start.transform.position.x, start.transform.position.y, start.transform.position.z), Quaternion.identity) as Rigidbody;
+		Rigidbody letter = Instantiate(prefab, new Vector3(start.transform.position.x, start.transform.position.y, start.transform.position.z), Quaternion.identity);
 		letter.GetComponent<ColorComponent>().color(c);
 		// Force scales with the start-to-end gap along x only; e.g. a 20-unit gap gives a force of
 		// 600.
